@@ -18,7 +18,7 @@ public static class Scenes
     public static readonly (string name, Action build)[] List = new (string, Action)[]
     {
         ("MenuInicio", Menu), ("Decision", Decision), ("Bifurcacion", Bifurcacion),
-        ("Dinos", Empty), ("Volar", Empty), ("Atrapar", Empty), ("Gatos", Empty), ("Plataforma", Empty),
+        ("Dinos", Dinos), ("Volar", Volar), ("Atrapar", Atrapar), ("Gatos", Gatos), ("Plataforma", Plataforma),
     }
     .Concat(Enumerable.Range(8, 9).Select(i => ("Escena" + i, (Action)Empty)))
     .Concat(new (string, Action)[] { ("Final", Final), ("Creditos", Creditos) }).ToArray();
@@ -39,6 +39,29 @@ public static class Scenes
         return c;
     }
 
+    static GameObject Box(this GameObject g, float width, float height, bool trigger = false)
+    {
+        var box = g.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(width, height);
+        box.isTrigger = trigger;
+        return g;
+    }
+
+    static GameObject Body(this GameObject g, bool kinematic = false)
+    {
+        g.AddComponent<Rigidbody2D>().isKinematic = kinematic;
+        return g;
+    }
+
+    static TextMeshProUGUI Text(string name, string text, bool active = true)
+    {
+        var t = Obj(name, active: active).AddComponent<TextMeshProUGUI>();
+        t.text = text;
+        return t;
+    }
+
+    static Sprite Art(string name) => new Sprite { name = name };
+
     static Button Boton(string name, bool active, Action onClick = null)
     {
         var button = Obj(name, active: active).AddComponent<Button>();
@@ -54,6 +77,11 @@ public static class Scenes
         manager._karma = g.AddComponent<Logic>();
         return manager;
     }
+
+    // Los paneles de los minijuegos
+    static GameManager Games(GameObject score = null, bool startShown = false) =>
+        Manager(("gameOverText", Text("GameOver", "Game Over", false).gameObject),
+            ("startGameText", Text("StartGame", "Pulsa para empezar", startShown).gameObject), ("score", score));
 
     static GameObject Video<T>(string name, bool active, params (string, object)[] fields) where T : Component, new()
     {
@@ -107,4 +135,97 @@ public static class Scenes
     }
 
     static void Creditos() => Manager();
+
+    static void Dinos()
+    {
+        var score = Text("Score", "Score: 0", false);
+        Games(score.gameObject);
+        var dino = Obj("dinos", -5, 0.5f).Box(1, 1).Body();
+        dino.AddComponent<Animator>();
+        dino.AddComponent<dinos>().Set(("upForce", 400f), ("ScoreText", score));
+        for (int i = 0; i < 2; i++) Obj("pisorepeticion", 40 * i, -1, "Ground").Box(40, 2).AddComponent<pisorepeticion>();
+        // Cada cactus lleva encima un trigger "Counter" que cuenta el salto
+        var cactus = Enumerable.Range(0, 3).Select(i =>
+        {
+            var c = Obj("Proyectile", 0, 0.5f, "Cactus", false).Box(1, 1);
+            c.AddComponent<Proyectile>().Set(("lifeTime", 4f));
+            Obj("Counter", 0, 3.6f, "Counter").Box(1, 6, true).transform.parent = c.transform;
+            return c;
+        }).ToArray();
+        var spawner = Obj("Cactus", 15, 0.5f);
+        spawner.AddComponent<Cactus>().Set(("firePoint", spawner.transform), ("cactus", cactus));
+    }
+
+    static GameObject Scrolling(GameObject g)
+    {
+        g.Body(true).AddComponent<Scroll>().Set(("speed", 3f));
+        return g;
+    }
+
+    static void Volar()
+    {
+        Games();
+        var player = Obj("Player").Box(1, 1).Body();
+        player.AddComponent<Animator>();
+        player.AddComponent<Player>();
+        foreach (var x in new[] { 8f, 14f })
+        {
+            Scrolling(Obj("Tubo", x, -6).Box(1, 10));
+            Scrolling(Obj("Tubo", x, 8.5f).Box(1, 10));
+        }
+        Scrolling(Obj("Meta", 20, 0, "Win").Box(1, 30));
+        Obj("Suelo", 0, -5.5f).Box(60, 1);
+        Scrolling(Obj("Fondo").Box(10, 10, true)).AddComponent<BackGroundRepeat>();
+    }
+
+    static void Atrapar()
+    {
+        Games(startShown: true);
+        var animals = new[] { "Vaca", "Oveja" }.Select(name =>
+        {
+            var prefab = Obj(name, tag: "Animal").Box(1, 1, true).Body();
+            Engine.objects.Remove(prefab);
+            return prefab;
+        }).ToArray();
+        Obj("gun", 0, 4).Box(1, 1, true).Body(true).AddComponent<gun>().Set(("_speed", 3f), ("_animals", animals));
+        Obj("Borde", -6, 4, "Borde").Box(1, 2, true);
+        Obj("Borde", 6, 4, "Borde").Box(1, 2, true);
+        var catcher = Obj("move", 0, -3.75f).Box(2, 0.5f).Body();
+        catcher.AddComponent<SpriteRenderer>();
+        catcher.AddComponent<move>().Set(("_pointstext", (TMP_Text)Text("Puntos", "0")), ("_playerSpeed", 8f));
+        Obj("Suelo", 0, -4.5f).Box(40, 1);
+        Obj("Destroy", 0, -7).Box(40, 1, true).AddComponent<Destroy>();
+    }
+
+    static void Gatos()
+    {
+        var score = Text("Score", "", false);
+        Games(score.gameObject);
+        Sprite gatoM = Art("GatoM"), gatoB = Art("GatoB"), hueco = Art("hueco");
+        for (int i = 0; i < 3; i++)
+        {
+            var hole = Obj("Hueco" + i, 3 * i - 3, 0).Box(2, 2);
+            hole.AddComponent<SpriteRenderer>().sprite = hueco;
+            hole.AddComponent<Points>().Set(("_puntuaje_text", score), ("_GatoM", gatoM), ("_GatoB", gatoB), ("_hueco", hueco),
+                ("_sprites", new[] { gatoM, gatoB, hueco }));
+        }
+    }
+
+    static void Plataforma()
+    {
+        Manager();
+        var player = Obj("Player", 0, 0.5f, "Player").Box(1, 1).Body();
+        player.layer = 3;
+        player.AddComponent<PlayerMovement>();
+        var sprite = Obj("Sprite");
+        sprite.transform.parent = player.transform;
+        sprite.AddComponent<SpriteRenderer>();
+        var run = sprite.AddComponent<AnimatedSprite>();
+        run.sprites = new[] { Art("run1"), Art("run2"), Art("run3") };
+        sprite.AddComponent<PlayerSpriteRenderer>().Set(("idle", Art("idle")), ("jump", Art("jump")), ("slide", Art("slide")), ("run", run));
+        Obj("Suelo", 0, -0.5f).Box(200, 1);
+        var camera = Obj("Main Camera");
+        camera.AddComponent<Sidescroll>();
+        camera.AddComponent<SideScrolling>();
+    }
 }

@@ -4,19 +4,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using static Host;
 
 public class StoryTests
 {
-    static int Scene => SceneManager.GetActiveScene().buildIndex;
-
-    static void Run(string scene, params string[] lines)
-    {
-        Play.Begin(scene);
-        foreach (var line in lines) Play.Line(line);
-    }
-
     [Theory]
     [InlineData("BootonGood", "valorx", "karmaBueno", 1)]
     [InlineData("BootonBad", "valory", "karmaMalo", -1)]
@@ -29,9 +20,9 @@ public class StoryTests
         Run("Decision", "101*", "button:" + button, "2*");
         Assert.Equal(tally, PlayerPrefs.GetInt(logicKey));
         Assert.Equal(tally, PlayerPrefs.GetInt(karmaKey));
-        Assert.Equal(1, Scene);
+        Assert.Equal(1, CurrentScene);
         Play.Line("100*");
-        Assert.Equal(2, Scene);
+        Assert.Equal(2, CurrentScene);
     }
 
     [Theory]
@@ -41,9 +32,9 @@ public class StoryTests
     {
         PlayerPrefs.DeleteAll();
         Run("Bifurcacion", "101*", "button:" + button, "2*");
-        Assert.Equal(decisions, UnityEngine.Object.FindObjectOfType<LoadEcenas>()._karmama);
+        Assert.Equal(decisions, Find<LoadEcenas>()._karmama);
         Play.Line("100*");
-        Assert.Equal(next, Scene);
+        Assert.Equal(next, CurrentScene);
     }
 
     [Theory]
@@ -70,7 +61,7 @@ public class StoryTests
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("valorx", 3);
         Run("MenuInicio", "button:" + button);
-        Assert.Equal(scene, Scene);
+        Assert.Equal(scene, CurrentScene);
         Assert.Equal(button == "Salir", Application.quitting);
         Assert.Equal(karmaLeft, PlayerPrefs.GetInt("valorx"));
     }
@@ -87,7 +78,7 @@ public class StoryTests
         Assert.Contains("3: scene 17 Final", log.ToString());
         Assert.Equal("Creditos", SceneManager.GetActiveScene().name);
         Play.Line("L");
-        Assert.Equal(0, Scene);
+        Assert.Equal(0, CurrentScene);
         Assert.Equal(0, PlayerPrefs.GetInt("valorx", 9));
     }
 }
