@@ -17,7 +17,8 @@ public class StoryTests
         // Mientras el video de la eleccion corre, los botones estan ocultos y no hacen nada
         Run("Decision", "50*", "button:" + button, "55*");
         Assert.Equal(0, PlayerPrefs.GetInt(logicKey, 9));
-        Run("Decision", "101*", "button:" + button, "2*");
+        Play.Line("button:" + button);
+        Play.Line("2*");
         Assert.Equal(tally, PlayerPrefs.GetInt(logicKey));
         Assert.Equal(tally, PlayerPrefs.GetInt(karmaKey));
         Assert.Equal(1, CurrentScene);

@@ -130,7 +130,7 @@ namespace UnityEngine
         static bool Step(IEnumerator routine)
         {
             try { return routine.MoveNext(); }
-            catch (Exception e) { Print(e.GetType().Name + ": " + e.Message); return false; }
+            catch (Exception e) { Error(e); return false; }
         }
 
         // Los mensajes se buscan por nombre, sean privados o publicos
@@ -139,8 +139,11 @@ namespace UnityEngine
             var m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m == null) return;
             try { m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null); }
-            catch (Exception e) { Print(e.GetType().Name + ": " + e.Message); }
+            catch (Exception e) { Error(e); }
         }
+
+        // Como la consola de Unity: el error se escribe y el juego sigue
+        static void Error(Exception e) => Print(e.GetType().Name + ": " + e.Message);
     }
 
     public static class Time
@@ -149,7 +152,7 @@ namespace UnityEngine
         public static float deltaTime => 0.02f * timeScale;
     }
 
-    public enum KeyCode { Space, UpArrow, DownArrow, LeftArrow, RightArrow, P, L }
+    public enum KeyCode { Space, UpArrow, LeftArrow, RightArrow, P, L }
 
     public static class Input
     {

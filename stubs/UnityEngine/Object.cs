@@ -35,7 +35,7 @@ namespace UnityEngine
                 copy.components.Add(k);
             }
             copy.transform.position = position;
-            if (copy.activeSelf) copy.Toggle(true);
+            copy.Toggle(true);
             return copy;
         }
     }
@@ -173,10 +173,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => left = seconds;
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header) { }
