@@ -38,13 +38,16 @@ public class GamesTests
         Assert.Equal(4, CurrentScene);
     }
 
-    [Fact]
-    public void RunnerHitShowsGameOverStopsTimeAndSpaceRestarts()
+    // Un choque muestra Game Over (el corredor ademas para el tiempo) y Space recarga la escena
+    [Theory]
+    [InlineData("Dinos", "300*")]
+    [InlineData("Volar", "100*")]
+    public void HitShowsGameOverAndSpaceRestarts(string scene, string idle)
     {
         PlayerPrefs.DeleteAll();
-        Run("Dinos", "Space", "300*");
+        Run(scene, "Space", idle);
         Assert.NotNull(Find("GameOver"));
-        Assert.Equal(0, Time.timeScale);
+        if (scene == "Dinos") Assert.Equal(0, Time.timeScale);
         Play.Line("Space");
         Play.Line("");
         Assert.Null(Find("GameOver"));
@@ -66,17 +69,6 @@ public class GamesTests
         }
         Assert.True(wrapped);
         Assert.Equal(5, CurrentScene);
-    }
-
-    [Fact]
-    public void FlyingHitKillsAndSpaceRestarts()
-    {
-        PlayerPrefs.DeleteAll();
-        Run("Volar", "Space", "100*");
-        Assert.NotNull(Find("GameOver"));
-        Play.Line("Space");
-        Play.Line("");
-        Assert.NotNull(Find("StartGame"));
     }
 
     [Fact]
