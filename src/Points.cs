@@ -14,8 +14,7 @@ public class Points : MonoBehaviour
     public bool _alive;
     public bool _start;
     /// <summary>
-    /// Static, so the score is shared by every Points instance and survives a scene reload until
-    /// changed.
+    /// Static, so the score is shared by every Points instance; each Awake starts it again at 0.
     /// </summary>
     private static int puntajeTotal;
     public Sprite[]_sprites;
@@ -25,6 +24,7 @@ public class Points : MonoBehaviour
     {
         _alive = true;
         _start = false;
+        puntajeTotal = 0;
     }
 
      // Start is called before the first frame update
@@ -118,6 +118,7 @@ public class Points : MonoBehaviour
         if (puntajeTotal >= 30)
         {
           GameManager.Instance.GameOver();
+          _alive = false;
         }
     }
     void Lose()

@@ -121,7 +121,7 @@ public class GamesTests
     }
 
     [Fact]
-    public void CatsStartOnAClickEndAtThirtyAndBelowMinusTenLoadScene8()
+    public void CatsStartOnAClickStopAtThirtyRestartAtZeroAndBelowMinusTenLoadScene8()
     {
         PlayerPrefs.DeleteAll();
         Run("Gatos", "10*");
@@ -132,6 +132,12 @@ public class GamesTests
         Assert.Equal(1, Time.timeScale);
         for (int i = 0; i < 20000 && Find("GameOver") == null; i++) Click(i % 2 == 0 ? Showing("GatoM") : null);
         Assert.Equal("Socre:  30", Text("Score"));
+        Play.Line("");
+        Assert.Equal(0, Time.timeScale);
+        Play.Line("click:-10,-10");
+        Play.Line("click:-10,-10");
+        Play.Line("");
+        Assert.Equal("Socre:  0", Text("Score"));
         for (int i = 0; i < 20000 && CurrentScene == 6; i++) Click(i % 2 == 0 ? Showing("GatoB") : null);
         Assert.Equal(8, CurrentScene);
     }
