@@ -33,10 +33,12 @@ public class LoadEcenas : MonoBehaviour
     }
     IEnumerator Creditos()//Carga la escena de creditos y al terminar ella el meenuu principal
     {
+    DontDestroyOnLoad(this);
     SceneManager.LoadScene("Creditos");
-    // Yielding an int waits one frame, not five seconds.
-    yield return 5;
+    yield return new WaitForSeconds(5);
+    if (SceneManager.GetActiveScene().name == "Creditos")
     SceneManager.LoadScene("MenuInicio");
+    Destroy(gameObject);
     }
         
 }

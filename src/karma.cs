@@ -54,9 +54,8 @@ public class karma : MonoBehaviour
 
     public void DesicionMala() 
     {
-        // Bad decisions lower both _karmamalo and _total. Good ones raise both, so _total stays
-        // the net of the two.
-        _karmamalo--;
+        // Bad decisions raise _karmamalo and lower _total, so _total stays the net of the two.
+        _karmamalo++;
         _total--;
     }
 

@@ -20,7 +20,9 @@ public class StoryTests
         Play.Line("button:" + button);
         Play.Line("2*");
         Assert.Equal(tally, PlayerPrefs.GetInt(logicKey));
-        Assert.Equal(tally, PlayerPrefs.GetInt(karmaKey));
+        // karma cuenta cada lado hacia arriba; con mas malas que buenas deja de ser good
+        Assert.Equal(1, PlayerPrefs.GetInt(karmaKey));
+        Assert.Equal(tally > 0, Find<karma>().good);
         Assert.Equal(1, CurrentScene);
         Play.Line("100*");
         Assert.Equal(2, CurrentScene);
@@ -68,18 +70,20 @@ public class StoryTests
     }
 
     [Fact]
-    public void PReloadsCreditosLoadsTheCreditsAndLGoesToTheMenu()
+    public void PReloadsLGoesToTheMenuAndCreditosShowsTheCreditsThenTheMenu()
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("valorx", 2);
         var log = new StringWriter();
         Engine.output = log;
-        Run("Final", "2*", "P", "button:Creditos", "5*");
+        Run("Final", "2*", "P", "L");
         Engine.output = Console.Out;
         Assert.Contains("3: scene 17 Final", log.ToString());
-        Assert.Equal("Creditos", SceneManager.GetActiveScene().name);
-        Play.Line("L");
         Assert.Equal(0, CurrentScene);
         Assert.Equal(0, PlayerPrefs.GetInt("valorx", 9));
+        Run("Final", "button:Creditos", "200*");
+        Assert.Equal("Creditos", SceneManager.GetActiveScene().name);
+        Play.Line("100*");
+        Assert.Equal(0, CurrentScene);
     }
 }
