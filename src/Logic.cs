@@ -74,10 +74,11 @@ public class Logic : MonoBehaviour
 
     public void deleteData() 
     {
-        // Only the fields are cleared. The next Update saves these zeros to PlayerPrefs.
+        // The cleared fields are saved at once, as no Update may follow before the scene changes.
         _karmabueno = 0;
         _karmamalo = 0;
         _karma = 0;
+        guardardatos();
     }
 
     public void addBadG()

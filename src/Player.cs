@@ -74,6 +74,7 @@ public class Player : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collider)
     {
+        if (isDead) return;
         if (collider.gameObject.tag == "Win")
         {
             GameManager.Instance.IndexLoadLevelBad();
