@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Proyectile : MonoBehaviour
 {
-    private float scrollSeed = 8;
+    private float scrollSpeed = 8;
     private float lifeCount;
 
     [SerializeField] private float lifeTime;
@@ -15,7 +15,7 @@ public class Proyectile : MonoBehaviour
 
     private void Update()
     {
-        transform.Translate(Vector2.left * scrollSeed* Time.deltaTime);
+        transform.Translate(Vector2.left * scrollSpeed* Time.deltaTime);
 
         lifeCount += Time.deltaTime;
         // The object is deactivated rather than destroyed. RESET zeroes the timer and reactivates

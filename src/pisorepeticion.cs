@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class pisorepeticion : MonoBehaviour
 {
-    private float scrollSeed = 8;
+    private float scrollSpeed = 8;
     private float spriteWidth;
 
     private void Start()
@@ -14,7 +14,7 @@ public class pisorepeticion : MonoBehaviour
 
     private void Update()
     {
-        transform.Translate(Vector2.left * scrollSeed * Time.deltaTime);
+        transform.Translate(Vector2.left * scrollSpeed * Time.deltaTime);
 
         // Past x = -30 the tile jumps two collider widths right, so two tiles can take turns
         // endlessly.
