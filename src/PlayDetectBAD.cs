@@ -24,7 +24,7 @@ public class PlayDetectBAD : MonoBehaviour
             video.Play();
             // loopPointReached fires when the clip reaches its end. Choice videos then show the
             // buttons instead of loading a scene.
-            video.loopPointReached += buttonAvtivate;
+            video.loopPointReached += buttonActivate;
 
             Debug.Log("Choise");
         }
@@ -50,7 +50,7 @@ public class PlayDetectBAD : MonoBehaviour
     {
         GameManager.Instance.LoadGame();
     }
-    private void buttonAvtivate(VideoPlayer vp)
+    private void buttonActivate(VideoPlayer vp)
     {
         GameManager.Instance.Buttons();
     }

@@ -32,7 +32,7 @@ public class PlayDetectGOOD : MonoBehaviour
             video.Play();
             // loopPointReached fires when playback reaches the end of the clip, so the handler
             // runs once per finished play.
-            video.loopPointReached += buttonAvtivate;
+            video.loopPointReached += buttonActivate;
             Debug.Log("Choise");
         }
 
@@ -63,7 +63,7 @@ public class PlayDetectGOOD : MonoBehaviour
     {
         GameManager.Instance.LoadGame();
     }
-    void buttonAvtivate(VideoPlayer vp)
+    void buttonActivate(VideoPlayer vp)
     {
         GameManager.Instance.Buttons();
     }
