@@ -114,7 +114,7 @@ public class Points : MonoBehaviour
     void Win()
     {    
         // Win is checked before Lose each frame; reaching 30 ends the game, while going below -10
-        // loads level 0 and pauses.
+        // loads the scene two ahead and pauses.
         if (puntajeTotal >= 30)
         {
           GameManager.Instance.GameOver();
